@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Creates the MidPoint marker linked to this target and shows or hides it along with this object.
+/// </summary>
+public class MapPoint : MonoBehaviour
+{
+    public GameObject MapPointMidPoint;
+    public GameObject MapPointMidPointInstance;
+
+    void Start()
+    {
+        if (MapPointMidPoint != null)
+        {
+            // The marker must carry a MidPoint component.
+            MapPointMidPointInstance = Instantiate(MapPointMidPoint);
+            MidPoint temporaryScriptReference = MapPointMidPointInstance.GetComponent<MidPoint>();
+
+            temporaryScriptReference.Player = GameObject.FindGameObjectWithTag("Player");
+            temporaryScriptReference.MapPoint = gameObject;
+        }
+    }
+    void OnDisable()
+    {
+        if (MapPointMidPointInstance != null)
+        {
+            MapPointMidPointInstance.SetActive(false);
+        }
+
+        print("script was removed");
+    }
+
+    void OnEnable()
+    {
+        if (MapPointMidPointInstance != null)
+        {
+            MapPointMidPointInstance.SetActive(true);
+        }
+        print("script was added");
+    }
+    void Update()
+    {
+        
+    }
+}
