@@ -73,6 +73,7 @@ public class MainMenus : MonoBehaviour {
 		if(levelNumber <= GameContants.UnlockedLevel)
 		{
 			GameContants.currentLevel = levelNumber;
+			PlayerPrefs.SetInt("SelectedLevel", levelNumber);
 			// The lock overlay shows the state of the vehicle already selected, since the carousel
 			// may not have moved yet.
 			if(!GameContants.UnlockedVehiclesStatus[GameContants.currentVehicle])

@@ -17,7 +17,7 @@ public class levelSelectionController : MonoBehaviour {
 	/// </summary>
 	public static int addNum = 0;
 	/// <summary>
-	/// Count of unlocked levels per difficulty. Levels with an index below it have child 1 hidden.
+	/// Highest unlocked level index per difficulty. Levels with an index at or below it have child 1 hidden.
 	/// </summary>
 	public int levelUnlockIndexBiggner;
 	public int levelUnlockIndexExpert;
@@ -63,7 +63,7 @@ public class levelSelectionController : MonoBehaviour {
 			for(int i = 0 ; i< LevelsArray.Length ; i++)
 			{
 				
-				if(i < levelUnlockIndexBiggner)
+				if(i <= levelUnlockIndexBiggner)
 				{
 					Debug.Log("Biggner level index to unlock" + levelUnlockIndexBiggner);
 					LevelsArray[i].transform.GetChild(1).gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class levelSelectionController : MonoBehaviour {
 		{
 			for(int i = 0 ; i< LevelsArray.Length ; i++)
 			{
-				if(i < levelUnlockIndexExpert)
+				if(i <= levelUnlockIndexExpert)
 				{
 					Debug.Log("Expert level index to unlock" + levelUnlockIndexExpert);
 					LevelsArray[i].transform.GetChild(1).gameObject.SetActive(false);
@@ -91,7 +91,7 @@ public class levelSelectionController : MonoBehaviour {
 			for(int i = 0 ; i< LevelsArray.Length ; i++)
 			{
 				
-				if(i < levelUnlockIndexExtreme)
+				if(i <= levelUnlockIndexExtreme)
 				{
 					Debug.Log("Extreme level index to unlock" + levelUnlockIndexExtreme);
 					LevelsArray[i].transform.GetChild(1).gameObject.SetActive(false);
