@@ -92,7 +92,11 @@ static class Program {
 		}
 	}
 
-	static void ShowLocks() {
+	static void OpenBeginnerLevels() {
+		Console.WriteLine("> Play, Beginner");
+		menu.PlayClick();
+		menu.SetExpertyLevel(0);
+		Frames(1);
 		foreach (GameObject button in levelSelection.LevelsArray) {
 			Console.WriteLine("  " + button.name + (button.transform.GetChild(1).gameObject.activeSelf ? ": locked" : ": open"));
 		}
@@ -106,11 +110,7 @@ static class Program {
 
 		Application.LoadLevel("MainMenu");
 		Frames(1);
-		Console.WriteLine("> Play, Beginner");
-		menu.PlayClick();
-		menu.SetExpertyLevel(0);
-		Frames(1);
-		ShowLocks();
+		OpenBeginnerLevels();
 		Console.WriteLine("> Level 1");
 		levelSelection.LevelSelected(0);
 		Frames(1);
@@ -131,11 +131,7 @@ static class Program {
 		Console.WriteLine("> Back to menu");
 		gameplay.BackToMainMenu();
 		Frames(1);
-		Console.WriteLine("> Play, Beginner");
-		menu.PlayClick();
-		menu.SetExpertyLevel(0);
-		Frames(1);
-		ShowLocks();
+		OpenBeginnerLevels();
 		Console.WriteLine("> Exit");
 		menu.ExitGame();
 		return Engine.quitRequested ? 0 : 1;
