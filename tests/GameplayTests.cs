@@ -262,8 +262,6 @@ public class GameplayTests : SceneTest {
 		Assert.True(gpc.players[1].activeSelf);
 		Assert.True(gpc.levelObjectiveScreen.activeSelf);
 		Assert.True(gpc.LevelsInfoArray[0].levelDisAbleObjects[0].activeSelf);
-		gpc.SkipCutScene();
-		Assert.False(gpc.skipButton.activeSelf);
 
 		handler.gameObject.SendMessage("SecondCamAnimEnd");
 		Assert.True(handler.CanvasControls.activeSelf);
@@ -271,12 +269,14 @@ public class GameplayTests : SceneTest {
 	}
 
 	[Fact]
-	public void CutSceneEndWashesForFiveSecondsFillsGasForSevenOrCompletes() {
+	public void SkipStartsPlayAndCutSceneEndWashesFillsGasOrCompletes() {
 		Prefs(1, 0);
 		GameplayController gpc = Gameplay();
 		cutSceneHandler handler = CutScene(gpc);
 		Frames(1);
 		gpc.SkipCutScene();
+		Assert.False(handler.cutscene1.activeSelf);
+		Assert.True(gpc.LevelsInfoArray[0].levelDisAbleObjects[0].activeSelf);
 		gpc.DisableLevelObjectiveScreen();
 		handler.waterFallflag = true;
 		handler.CutSceneEnd();
