@@ -197,7 +197,7 @@ namespace UnityEngine {
 				awoken = true;
 				Call("Awake");
 			}
-			bool now = active && enabled && awoken && !destroyed;
+			bool now = active && enabled && !destroyed;
 			if (now != live) {
 				live = now;
 				Call(now ? "OnEnable" : "OnDisable");
