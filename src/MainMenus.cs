@@ -35,18 +35,18 @@ public class MainMenus : MonoBehaviour {
             }
 
 			Debug.Log ("CL:" + GameContants.UnlockedLevel);
-			// Child 0 of levels is never touched; for children 1 to 4, child 1 is the lock
-			// overlay, hidden when the index is at or below UnlockedLevel.
-			for (int i = 1; i < 5; i++)
+		}
+		// Child 0 of levels is never touched; for children 1 to 4, child 1 is the lock
+		// overlay, hidden when the index is at or below UnlockedLevel.
+		for (int i = 1; i < 5; i++)
+		{
+			if(i <= GameContants.UnlockedLevel)
 			{
-				if(i <= GameContants.UnlockedLevel)
-				{
-					levels.transform.GetChild (i).GetChild (1).gameObject.SetActive (false);
-				}
-				else
-				{
-					levels.transform.GetChild (i).GetChild (1).gameObject.SetActive (true);
-				}
+				levels.transform.GetChild (i).GetChild (1).gameObject.SetActive (false);
+			}
+			else
+			{
+				levels.transform.GetChild (i).GetChild (1).gameObject.SetActive (true);
 			}
 		}
 	}

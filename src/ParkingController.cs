@@ -61,9 +61,9 @@ public class ParkingController : MonoBehaviour
     {
         if (isVehicleStayInParking && other.tag == "Vehicle" )
         {
-            // This runs once per overlapping collider per physics step, so the timer fills faster
-            // than real time; with four colliders, 5 s of required stay takes about 1.25 s.
-            currentStayTime += Time.deltaTime;
+            // This runs once per overlapping collider per physics step, so each call adds its share
+            // of the step and the timer follows real time.
+            currentStayTime += Time.deltaTime / triggerCounter;
             if (currentStayTime >= timeRequiredForParkingStay)
             {
                 isVehicleStayInParking = false;

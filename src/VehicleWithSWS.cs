@@ -56,10 +56,9 @@ using System.Collections;
         }
         private void OnTriggerStay(Collider collider)
         {
-            // Any stay while not stopped, or with a collider that is neither Vehicle nor
-            // VehicleTraffic, sets the car moving again, so a Player overlap alone can clear the
-            // stop.
-            if (!isVehicleStopped || (collider.tag != "Vehicle" && collider.tag != "VehicleTraffic"))
+            // Any stay while not stopped, or with a collider that is neither Player nor
+            // VehicleTraffic, sets the car moving again; a Player overlap keeps the stop.
+            if (!isVehicleStopped || (collider.tag != "Player" && collider.tag != "VehicleTraffic"))
             {
                 isVehicleStopped = false;
                 StartCoroutine(VehicleStartAgain());

@@ -56,8 +56,6 @@ public class levelSelectionController : MonoBehaviour {
 	{
 		ExpertyLevel = PlayerPrefs.GetInt("ExpertyLevel",0);
 		Debug.Log("Experty level" + ExpertyLevel);
-		// The beginner branch only hides children and never re-shows them, so others keep their
-		// scene state.
 		if(ExpertyLevel == 0)
 		{
 			for(int i = 0 ; i< LevelsArray.Length ; i++)
@@ -67,6 +65,10 @@ public class levelSelectionController : MonoBehaviour {
 				{
 					Debug.Log("Biggner level index to unlock" + levelUnlockIndexBiggner);
 					LevelsArray[i].transform.GetChild(1).gameObject.SetActive(false);
+				}
+				else
+				{
+					LevelsArray[i].transform.GetChild(1).gameObject.SetActive(true);
 				}
 			}
 

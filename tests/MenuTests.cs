@@ -54,14 +54,19 @@ public class MenuTests : SceneTest {
 	public void LevelSelectionShowsLocksAndLoadsAnUnlockedPick() {
 		Engine.AddScene("MainMenu", () => { });
 		Engine.AddScene("Gameplay", () => { });
-		PlayerPrefs.SetInt("ExpertyLevel", 1);
-		PlayerPrefs.SetInt("LevelLockExpert", 2);
+		PlayerPrefs.SetInt("ExpertyLevel", 2);
+		PlayerPrefs.SetInt("LevelLockExtreme", 3);
+		PlayerPrefs.SetInt("LevelLockBiggner", 1);
 		levelSelectionController selection = LevelSelection();
 		Frames(1);
-		Assert.Equal(new[] { false, false, false, true, true }, Locks(selection.LevelsArray));
+		Assert.Equal(new[] { false, false, false, false, true }, Locks(selection.LevelsArray));
+		selection.gameObject.SetActive(false);
+		PlayerPrefs.SetInt("ExpertyLevel", 0);
+		selection.gameObject.SetActive(true);
+		Assert.Equal(new[] { false, false, true, true, true }, Locks(selection.LevelsArray));
 
-		selection.LevelSelected(2);
-		Assert.Equal(2, PlayerPrefs.GetInt("SelectedLevel"));
+		selection.LevelSelected(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
 		Assert.True(selection.loadingImage.activeSelf);
 		Assert.False(selection.gameObject.activeSelf);
 		Frames(1);
@@ -71,7 +76,7 @@ public class MenuTests : SceneTest {
 	[Fact]
 	public void LevelSelectionOpensTheFirstLevelOnFreshPrefsAndIgnoresLockedPicks() {
 		Engine.AddScene("Gameplay", () => { });
-		PlayerPrefs.SetInt("ExpertyLevel", 2);
+		PlayerPrefs.SetInt("ExpertyLevel", 1);
 		levelSelectionController selection = LevelSelection();
 		Frames(1);
 		Assert.Equal(new[] { false, true, true, true, true }, Locks(selection.LevelsArray));
@@ -119,15 +124,17 @@ public class MenuTests : SceneTest {
 
 	[Fact]
 	public void MainMenusUnlocksFromPrefsAndPlaysTheChosenLevel() {
-		Engine.AddScene("MainMenu", () => { });
+		Engine.AddScene("MainMenu", () => Menus());
 		Engine.AddScene("Gameplay", () => { });
 		Engine.AddScene("Loading", () => Make("Loading").AddComponent<Loading>().mStart = Make("Spinner").transform);
 		GameContants.UnlockedVehiclesStatus = new[] { true, false, false };
 		PlayerPrefs.SetInt("UNLOCK_LEVEL", 2);
 		PlayerPrefs.SetInt("UNLOCK_VEHICLE2", 1);
-		MainMenus menus = Menus();
+		Application.LoadLevel("MainMenu");
 		Frames(1);
-		Assert.Equal(new[] { false, false, true, true }, Enumerable.Range(1, 4).Select(i => menus.levels.transform.GetChild(i).GetChild(1).gameObject.activeSelf));
+		MainMenus menus = Object.FindObjectOfType<MainMenus>();
+		System.Func<bool[]> locks = () => Locks(Object.FindObjectOfType<MainMenus>().levels.transform.Cast<Transform>().Skip(1).Select(t => t.gameObject).ToArray());
+		Assert.Equal(new[] { false, false, true, true }, locks());
 		Assert.Equal(new[] { true, false, true }, GameContants.UnlockedVehiclesStatus);
 
 		menus.PlayGame();
@@ -144,6 +151,9 @@ public class MenuTests : SceneTest {
 		Frames(1);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedLevel"));
+		Application.LoadLevel("MainMenu");
+		Frames(1);
+		Assert.Equal(new[] { false, false, true, true }, locks());
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public class WorldTests : SceneTest {
 			Make("Marker " + i, stop.transform);
 		}
 		stop.nextParkingLot = Make("NextStop", null, false);
-		stop.timeRequiredForParkingStay = 1f;
+		stop.timeRequiredForParkingStay = 2f;
 		stop.passengersUp = new GameObject[0];
 		stop.passengersDown = new GameObject[0];
 		return stop;
@@ -58,11 +58,11 @@ public class WorldTests : SceneTest {
 		return walker;
 	}
 
-	static void Park(ParkingController stop, Collider[] colliders, int rounds) {
+	static void Stay(Component target, int rounds, float seconds, params Collider[] colliders) {
 		for (int round = 0; round < rounds; round++) {
-			Frames(1);
+			Frames(1, seconds);
 			foreach (Collider part in colliders) {
-				stop.gameObject.SendMessage("OnTriggerStay", part);
+				target.gameObject.SendMessage("OnTriggerStay", part);
 			}
 		}
 	}
@@ -86,9 +86,9 @@ public class WorldTests : SceneTest {
 			stop.gameObject.SendMessage("OnTriggerEnter", part);
 		}
 		Assert.False(stop.transform.GetChild(2).gameObject.activeSelf);
-		Park(stop, colliders, 2);
+		Stay(stop, 19, 0.1f, colliders);
 		Assert.Equal(0, Count("Parking Completed"));
-		Park(stop, colliders, 2);
+		Stay(stop, 2, 0.1f, colliders);
 		Assert.Equal(1, Count("Parking Completed"));
 		Assert.Empty(stop.GetComponents<BoxCollider>());
 		Assert.All(stop.transform.Cast<Transform>(), child => Assert.False(child.gameObject.activeSelf));
@@ -112,14 +112,14 @@ public class WorldTests : SceneTest {
 		foreach (Collider part in colliders) {
 			stop.gameObject.SendMessage("OnTriggerEnter", part);
 		}
-		Park(stop, colliders, 2);
+		Stay(stop, 2, 0.1f, colliders);
 		stop.gameObject.SendMessage("OnTriggerExit", colliders[0]);
-		Park(stop, colliders, 5);
+		Stay(stop, 25, 0.1f, colliders);
 		Assert.Equal(0, Count("Parking Completed"));
 		Assert.Equal(2, stop.GetComponents<BoxCollider>().Length);
 
 		stop.gameObject.SendMessage("OnTriggerEnter", colliders[0]);
-		Park(stop, colliders, 3);
+		Stay(stop, 21, 0.1f, colliders);
 		Assert.Equal(1, Count("Parking Completed"));
 		Assert.False(stop.gameObject.activeSelf);
 		Assert.True(stop.nextParkingLot.activeSelf);
@@ -163,11 +163,12 @@ public class WorldTests : SceneTest {
 		Frames(1);
 		Assert.Equal(11.5f, car.transform.position.z, 3);
 
-		car.gameObject.SendMessage("OnTriggerEnter", Contact("Player"));
-		Frames(10);
+		Collider player = Contact("Player");
+		car.gameObject.SendMessage("OnTriggerEnter", player);
+		Stay(car, 200, 0.1f, player);
 		Assert.Equal(11.5f, car.transform.position.z, 3);
 		Assert.All(car.wheels, wheel => Assert.False(wheel.GetComponent<Animator>().enabled));
-		car.gameObject.SendMessage("OnTriggerExit", Contact("Player"));
+		car.gameObject.SendMessage("OnTriggerExit", player);
 		Frames(49);
 		Assert.Equal(11.5f, car.transform.position.z, 3);
 		Frames(102);
@@ -181,13 +182,9 @@ public class WorldTests : SceneTest {
 		Frames(3);
 		Collider other = Contact("VehicleTraffic");
 		car.gameObject.SendMessage("OnTriggerEnter", other);
-		for (int i = 0; i < 9; i++) {
-			Frames(1, 0.5f);
-			car.gameObject.SendMessage("OnTriggerStay", other);
-		}
+		Stay(car, 9, 0.5f, other);
 		Assert.Equal(13f, car.transform.position.z, 3);
-		Frames(1, 0.5f);
-		car.gameObject.SendMessage("OnTriggerStay", other);
+		Stay(car, 1, 0.5f, other);
 		Assert.Equal(10f, car.transform.position.z, 3);
 		Assert.All(car.wheels, wheel => Assert.True(wheel.GetComponent<Animator>().enabled));
 		Frames(1);
