@@ -60,6 +60,10 @@ public class AdsInitializerMainScript : MonoBehaviour
 	private void RequestBanner ()
 	{
 
+		// A later scene's Start replaces the banner, so the previous one is destroyed first.
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		bannerView = new BannerView (adUnitIdBanner, AdSize.SmartBanner, AdPosition.Top);//make admob banner object
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd (request);
@@ -74,7 +78,10 @@ public class AdsInitializerMainScript : MonoBehaviour
 	static void requestAdmobInterstitial ()
 	{
 
-		// Create an interstitial.
+		// Create an interstitial, destroying the one it replaces.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd (adUnitIdInterstitial);
 		// Load the interstitial with the request.
 		AdRequest request = new AdRequest.Builder ().Build ();

@@ -30,6 +30,14 @@ public class MapPoint : MonoBehaviour
         print("script was removed");
     }
 
+    void OnDestroy()
+    {
+        if (MapPointMidPointInstance != null)
+        {
+            Destroy(MapPointMidPointInstance);
+        }
+    }
+
     void OnEnable()
     {
         if (MapPointMidPointInstance != null)

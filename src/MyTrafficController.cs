@@ -24,10 +24,9 @@ public class MyTrafficController : MonoBehaviour
     void delay()
     {
         currentVehicle = gpc.SelectedPlayer.transform;
-        StartCoroutine(ManageFootPathTraffic());
-        // footPathDelay is created after the coroutine starts, which is fine because it is first
-        // awaited only after the loop's yields.
+        // footPathDelay is created first: with no child to move, the coroutine reaches it at once.
         footPathDelay = new WaitForSeconds(DelayForFootPathTraffic);
+        StartCoroutine(ManageFootPathTraffic());
     }
     IEnumerator ManageFootPathTraffic()
     {
@@ -39,28 +38,28 @@ public class MyTrafficController : MonoBehaviour
                 // The agent is turned off while moving so the NavMeshAgent does not pull the
                 // object back to its old spot.
                 traffic.GetComponent<NavMeshAgent>().enabled = false;
-                // Picks one of four diagonal quadrants; each offset is 10 to distance-1 units per
-                // axis, so 10 to 19 with the default of 20.
+                // Picks one of four diagonal quadrants; each offset is 10 to 0.7 x distance units per
+                // axis, so 10 to 14 with the default of 20, and the spot stays within the distance.
                 switch (Random.Range(0, 100000) % 4)
                 {
                     case 0:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 1:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 2:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 3:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                 }

@@ -16,8 +16,8 @@ public class MyVehicleTrafficController : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(ManageFootPathTraffic());
         footPathDelay = new WaitForSeconds(DelayForFootPathTraffic);
+        StartCoroutine(ManageFootPathTraffic());
     }
 
     // Update is called once per frame
@@ -34,27 +34,28 @@ public class MyVehicleTrafficController : MonoBehaviour
             {
                 traffic.gameObject.SetActive(false);
                 traffic.GetComponent<NavMeshAgent>().enabled = false;
-                // Random quadrant around the vehicle, offsets of 10 to distance-1 per axis.
+                // Random quadrant around the vehicle, offsets of 10 to 0.7 x distance per axis, so
+                // the spot stays within the distance.
                 switch (Random.Range(0, 100000) % 4)
                 {
                     case 0:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 1:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 2:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100, currentVehicle.position.z + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                     case 3:
                         {
-                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle - 1));
+                            traffic.position = new Vector3(currentVehicle.position.x + Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f),-100,currentVehicle.position.z - Random.Range(10.0f, distanceBWFootPathTrafficAndVehicle * 0.7f));
                             break;
                         }
                 }

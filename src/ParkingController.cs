@@ -94,6 +94,11 @@ public class ParkingController : MonoBehaviour
                 // The vehicle is frozen while passengers move; with no passengers at all the next
                 // lot is opened at once.
                 bus.parent.parent.GetComponent<Rigidbody>().isKinematic = true;
+                // Seats are freed before anyone boards, so boarders can take them.
+                if (passengersDown != null)
+                {
+                    bus1.freeSeats(passengersDown);
+                }
                 StartCoroutine(StartPassengerGoingInsideTheVehicle(bus1, bus));
                 StartCoroutine(StartPassengerGoingOutsideTheVehicle(bus1, bus));
             }

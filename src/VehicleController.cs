@@ -17,7 +17,7 @@ public class VehicleController : MonoBehaviour
     int randIndex;
 	// Use this for initialization
 	void Start () {
-        // One flag per entrance path; a seat stays taken once handed out.
+        // One flag per entrance path; a seat stays taken until its passenger alights.
         ocupiedSeatList = new bool[vehicleEneterencePaths.childCount];
         // vehicleBodyTxtr must hold an entry for each vehicle index.
         vehicleBodyMtr.mainTexture = vehicleBodyTxtr[GameContants.currentVehicle];
@@ -63,7 +63,7 @@ public class VehicleController : MonoBehaviour
     public SWS.PathManager getInSideTheVehiclePath()
     {
         // Picks random seats until it finds a free one; this never ends once every seat is taken,
-        // so boarders must not outnumber the child paths.
+        // so boarders at a stop must not outnumber the seats left free.
         while (true)
         {
             randIndex = Random.Range(0, 100000) % vehicleEneterencePaths.childCount;
@@ -74,5 +74,19 @@ public class VehicleController : MonoBehaviour
             }
         }
         return vehicleEneterencePaths.GetChild(randIndex).GetComponent<SWS.PathManager>();
+    }
+    public void freeSeats(GameObject[] alightingPassengers)
+    {
+        // Each alighting passenger gives back the seat whose path it walks out on.
+        for (int i = 0; i < vehicleEneterencePaths.childCount; i++)
+        {
+            foreach (GameObject passenger in alightingPassengers)
+            {
+                if (passenger.GetComponent<SWS.splineMove>().pathContainer.transform == vehicleEneterencePaths.GetChild(i))
+                {
+                    ocupiedSeatList[i] = false;
+                }
+            }
+        }
     }
 }

@@ -41,6 +41,11 @@ namespace GoogleMobileAds.Api {
 				Console.WriteLine("AdMob banner " + adUnitId + " shown at " + position);
 			}
 		}
+
+		public void Destroy() {
+			loaded = false;
+			Console.WriteLine("AdMob banner " + adUnitId + " destroyed");
+		}
 	}
 
 	public class InterstitialAd {
@@ -65,6 +70,11 @@ namespace GoogleMobileAds.Api {
 				loaded = false;
 				Console.WriteLine("AdMob interstitial " + adUnitId + " shown");
 			}
+		}
+
+		public void Destroy() {
+			loaded = false;
+			Console.WriteLine("AdMob interstitial " + adUnitId + " destroyed");
 		}
 	}
 }

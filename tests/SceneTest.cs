@@ -18,6 +18,8 @@ public abstract class SceneTest {
 		levelSelectionController.addNum = 0;
 		GameContants.isPrefInitialized = false;
 		GameContants.currentVehicle = 0;
+		AdsInitializerMainScript.bannerView = null;
+		AdsInitializerMainScript.interstitial = null;
 	}
 
 	protected string Output { get { return output.ToString(); } }

@@ -69,7 +69,7 @@ public class WorldTests : SceneTest {
 
 	[Fact]
 	public void BusStopCompletesParkingThenSwapsPassengers() {
-		Random.InitState(7);
+		Random.InitState(3);
 		VehicleController bus = Bus();
 		Path("Seat 0", bus.vehicleEneterencePaths, new Vector3(0f, 0f, 0f), new Vector3(1f, 0f, 0f));
 		Path("Seat 1", bus.vehicleEneterencePaths, new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f));
@@ -77,10 +77,10 @@ public class WorldTests : SceneTest {
 		ParkingController stop = Stop();
 		SWS.splineMove[] boarders = { Passenger("Boarder 0", new Vector3(-3f, 0f, 0f), stop.IncreaseUpCounter), Passenger("Boarder 1", new Vector3(-4f, 0f, 0f), stop.IncreaseUpCounter) };
 		SWS.splineMove alighter = Passenger("Alighter", new Vector3(1f, 0f, 0f), stop.IncreaseDownCounter);
-		alighter.pathContainer = Path("Exit", null, new Vector3(0f, 0f, -5f), new Vector3(0f, 0f, 0f));
 		stop.passengersUp = boarders.Select(b => b.gameObject).ToArray();
 		stop.passengersDown = new[] { alighter.gameObject };
 		Frames(1);
+		alighter.pathContainer = bus.getInSideTheVehiclePath();
 
 		foreach (Collider part in colliders) {
 			stop.gameObject.SendMessage("OnTriggerEnter", part);
@@ -98,7 +98,7 @@ public class WorldTests : SceneTest {
 		Assert.NotSame(boarders[0].pathContainer, boarders[1].pathContainer);
 		Assert.All(boarders, b => Assert.Equal(b.pathContainer.waypoints[1].position, b.transform.position));
 		Assert.Contains(boarders[0].transform.parent, colliders.Select(part => part.transform));
-		Assert.Equal(new Vector3(0f, 0f, -5f), alighter.transform.position);
+		Assert.Equal(Vector3.zero, alighter.transform.position);
 		Assert.False(stop.gameObject.activeSelf);
 		Assert.True(stop.nextParkingLot.activeSelf);
 	}
@@ -201,6 +201,7 @@ public class WorldTests : SceneTest {
 
 	[Fact]
 	public void FootPathTrafficFarFromThePlayerMovesNearItAndAllDrift() {
+		Random.InitState(3);
 		GameplayController gpc = Gameplay();
 		MyTrafficController traffic = Make("FootPath").AddComponent<MyTrafficController>();
 		GameObject near = Walker("Near", traffic.transform, new Vector3(3f, 0f, 5f));
@@ -211,8 +212,7 @@ public class WorldTests : SceneTest {
 		Assert.Equal(100.2f, far.transform.position.x, 3);
 		Frames(1);
 		Vector3 offset = far.transform.position - gpc.SelectedPlayer.transform.position;
-		Assert.InRange(System.Math.Abs(offset.x), 9.9f, 19.1f);
-		Assert.InRange(System.Math.Abs(offset.z), 9.9f, 19.1f);
+		Assert.InRange(Vector3.Distance(new Vector3(offset.x, 0f, offset.z), Vector3.zero), 14.1f, 20f);
 		Assert.Equal(-100f, far.transform.position.y, 0);
 		Assert.True(far.activeSelf);
 		Assert.True(far.GetComponent<NavMeshAgent>().enabled);
@@ -314,6 +314,7 @@ public class WorldTests : SceneTest {
 		Frames(1);
 		Make("Ads again").AddComponent<AdsInitializerMainScript>();
 		Frames(1);
+		Assert.Equal(1, Count("AdMob banner YOUR_ADMOB_BANNER_UNIT_ID destroyed"));
 		foreach (string line in new[] { "AdMob banner YOUR_ADMOB_BANNER_UNIT_ID shown at Top", "AdMob interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID loaded", "Chartboost started", "Chartboost auto-cache True", "Chartboost mediation AdMob 1.0" }) {
 			Assert.Equal(2, Count(line));
 		}
