@@ -69,7 +69,7 @@ public class WorldTests : SceneTest {
 
 	[Fact]
 	public void BusStopCompletesParkingThenSwapsPassengers() {
-		Random.InitState(3);
+		Random.InitState(7);
 		VehicleController bus = Bus();
 		Path("Seat 0", bus.vehicleEneterencePaths, new Vector3(0f, 0f, 0f), new Vector3(1f, 0f, 0f));
 		Path("Seat 1", bus.vehicleEneterencePaths, new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f));
