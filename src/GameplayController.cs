@@ -185,7 +185,7 @@ public class GameplayController : MonoBehaviour {
 				// far, and the count stops at 5. Example: with 2 stored, finishing level 2 stores
 				// 3, while finishing level 1 changes nothing.
 				if (level >= biggnerUnlockedLevel) {
-					if (biggnerUnlockedLevel < 5) {
+					if (biggnerUnlockedLevel < GameContants.Total_Levels) {
 						biggnerUnlockedLevel++;
 						Debug.Log ("LevelUnlock for biggner");
 						PlayerPrefs.SetInt ("LevelLockBiggner", biggnerUnlockedLevel);
@@ -195,7 +195,7 @@ public class GameplayController : MonoBehaviour {
 			if (ExpertyLevel == 1) {
 				int expertUnlockedLevel = PlayerPrefs.GetInt ("LevelLockExpert");
 				if (level >= expertUnlockedLevel) {
-					if (expertUnlockedLevel < 5) {
+					if (expertUnlockedLevel < GameContants.Total_Levels) {
 						expertUnlockedLevel++;
 						Debug.Log ("LevelUnlock for exper");
 						PlayerPrefs.SetInt ("LevelLockExpert", expertUnlockedLevel);
@@ -205,7 +205,7 @@ public class GameplayController : MonoBehaviour {
 			if (ExpertyLevel == 2) {
 				int extremeUnlockedLevel = PlayerPrefs.GetInt ("LevelLockExtreme");
 				if (level >= extremeUnlockedLevel) {
-					if (extremeUnlockedLevel < 5) {
+					if (extremeUnlockedLevel < GameContants.Total_Levels) {
 						extremeUnlockedLevel++;
 						Debug.Log ("LevelUnlock for Extreme");
 						PlayerPrefs.SetInt ("LevelLockExtreme", extremeUnlockedLevel);

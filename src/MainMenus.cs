@@ -30,7 +30,7 @@ public class MainMenus : MonoBehaviour {
 			GameContants.UnlockedLevel = PlayerPrefs.GetInt (""+GameContants.PlayPrefNames.UNLOCK_LEVEL, 0);
 			// Only vehicles 1 and 2 are read from prefs; vehicle 0 keeps whatever
 			// UnlockedVehiclesStatus already holds.
-			for (int i = 1; i < 3; i++)  {
+			for (int i = 1; i < GameContants.Total_Vehicles; i++)  {
 				GameContants.UnlockedVehiclesStatus[i] = PlayerPrefs.GetInt("" + GameContants.PlayPrefNames.UNLOCK_VEHICLE + i, 0) == 0 ? false : true;
             }
 
@@ -38,7 +38,7 @@ public class MainMenus : MonoBehaviour {
 		}
 		// Child 0 of levels is never touched; for children 1 to 4, child 1 is the lock
 		// overlay, hidden when the index is at or below UnlockedLevel.
-		for (int i = 1; i < 5; i++)
+		for (int i = 1; i < GameContants.Total_Levels; i++)
 		{
 			if(i <= GameContants.UnlockedLevel)
 			{
@@ -94,8 +94,8 @@ public class MainMenus : MonoBehaviour {
 	public void SelectVehicle(){
         // currentScene is set before the loading scene (build index 2) opens, because Loading
         // reads it in Start.
-        GameContants.currentScene = 1;
-        SceneManager.LoadScene(2);
+        GameContants.currentScene = (int)GameContants.SceneNames.GamePlay;
+        SceneManager.LoadScene((int)GameContants.SceneNames.Loading);
 
     }
 

@@ -181,7 +181,7 @@ public class ParkingController : MonoBehaviour
             foreach (GameObject passengers in passengersUp)
             {
                 // Arrived boarders are reset to their parent's rotation.
-                passengers.transform.localEulerAngles = new Vector3(0, 0, 0);
+                passengers.transform.localEulerAngles = Vector3.zero;
             }
             if (passengersDown != null)
             {
