@@ -17,9 +17,9 @@ public class Loading : MonoBehaviour
         Resources.UnloadUnusedAssets();
     }
 
-	IEnumerator LevelCoroutine (int levelName)
+	IEnumerator LevelCoroutine (int sceneIndex)
 	{
-		AsyncOperation async = SceneManager.LoadSceneAsync(levelName);
+		AsyncOperation async = SceneManager.LoadSceneAsync(sceneIndex);
         async.allowSceneActivation = true;
 		// Each pass waits the 0.01 s delay and then one more frame, so the spin is scaled by
 		// deltaTime rather than by the wait.

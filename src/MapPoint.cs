@@ -14,10 +14,10 @@ public class MapPoint : MonoBehaviour
         {
             // The marker must carry a MidPoint component.
             MapPointMidPointInstance = Instantiate(MapPointMidPoint);
-            MidPoint temporaryScriptReference = MapPointMidPointInstance.GetComponent<MidPoint>();
+            MidPoint midPoint = MapPointMidPointInstance.GetComponent<MidPoint>();
 
-            temporaryScriptReference.Player = GameObject.FindGameObjectWithTag("Player");
-            temporaryScriptReference.MapPoint = gameObject;
+            midPoint.Player = GameObject.FindGameObjectWithTag("Player");
+            midPoint.MapPoint = gameObject;
         }
     }
     void OnDisable()

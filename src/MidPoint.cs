@@ -42,7 +42,7 @@ public class MidPoint : MonoBehaviour
                 MapPoint.transform.position, Distance
             );
 
-            float temporaryDistance = Vector3.Distance
+            float distanceToMapPoint = Vector3.Distance
             (
                 Player.transform.position,
                 MapPoint.transform.position
@@ -50,7 +50,7 @@ public class MidPoint : MonoBehaviour
 
             // Inside Distance, the marker would sit past the target, so the target's own sprite is
             // shown instead.
-            if (temporaryDistance < Distance)
+            if (distanceToMapPoint < Distance)
             {
                 Image.enabled = false;
                 MapPointImage.enabled = true;

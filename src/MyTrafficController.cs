@@ -13,7 +13,7 @@ public class MyTrafficController : MonoBehaviour
     GameplayController gpc;
     public float DelayForFootPathTraffic = 5.0f, distanceBWFootPathTrafficAndVehicle = 20.0f;
     Vector3 trafficDumyPath = new Vector3(0, 0, 0);
-    WaitForSeconds tempDelay = new WaitForSeconds(.15f);
+    WaitForSeconds trafficMoveDelay = new WaitForSeconds(.15f);
 
     void Start()
     {
@@ -72,7 +72,7 @@ public class MyTrafficController : MonoBehaviour
                     traffic.GetComponent<NavMeshAgent>().SetDestination(traffic.GetChild(0).position);
                     traffic.LookAt(traffic.GetChild(0));
                 }
-                yield return tempDelay;
+                yield return trafficMoveDelay;
             }
         }
         yield return footPathDelay;

@@ -12,7 +12,7 @@ public class MyVehicleTrafficController : MonoBehaviour
     WaitForSeconds footPathDelay;
     public float DelayForFootPathTraffic = 5.0f, distanceBWFootPathTrafficAndVehicle = 20.0f;
     Vector3 trafficDumyPath = new Vector3(0, 0, 0);
-    WaitForSeconds tempDelay = new WaitForSeconds(.15f);
+    WaitForSeconds trafficMoveDelay = new WaitForSeconds(.15f);
 
     void Start()
     {
@@ -69,7 +69,7 @@ public class MyVehicleTrafficController : MonoBehaviour
                     traffic.GetComponent<NavMeshAgent>().SetDestination(traffic.GetChild(0).position);
                     traffic.LookAt(traffic.GetChild(0));
                 }
-                yield return tempDelay;
+                yield return trafficMoveDelay;
             }
         }
         yield return footPathDelay;

@@ -68,10 +68,10 @@ public class ParkingController : MonoBehaviour
             {
                 isVehicleStayInParking = false;
                 // Removing the triggers and hiding the children makes completion happen only once.
-                BoxCollider[] mCollider = GetComponents<BoxCollider>();
-                for (int i = 0; i < mCollider.Length; i++)
+                BoxCollider[] colliders = GetComponents<BoxCollider>();
+                for (int i = 0; i < colliders.Length; i++)
                 {
-                    Destroy(mCollider[i]);
+                    Destroy(colliders[i]);
                 }
                 foreach (Transform child in transform)
                 {
@@ -88,7 +88,7 @@ public class ParkingController : MonoBehaviour
         Debug.Log(bus.parent.parent.name + "N:T"+ bus.parent.parent.tag );
         if (bus.parent.parent.GetComponent<VehicleController>())
         {
-            VehicleController bus1 = bus.parent.parent.GetComponent<VehicleController>();
+            VehicleController vehicle = bus.parent.parent.GetComponent<VehicleController>();
             if ((passengersUp != null && passengersUp.Length > 0) || (passengersDown != null && passengersDown.Length > 0))
             {
                 // The vehicle is frozen while passengers move; with no passengers at all the next
@@ -97,10 +97,10 @@ public class ParkingController : MonoBehaviour
                 // Seats are freed before anyone boards, so boarders can take them.
                 if (passengersDown != null)
                 {
-                    bus1.freeSeats(passengersDown);
+                    vehicle.freeSeats(passengersDown);
                 }
-                StartCoroutine(StartPassengerGoingInsideTheVehicle(bus1, bus));
-                StartCoroutine(StartPassengerGoingOutsideTheVehicle(bus1, bus));
+                StartCoroutine(StartPassengerGoingInsideTheVehicle(vehicle, bus));
+                StartCoroutine(StartPassengerGoingOutsideTheVehicle(vehicle, bus));
             }
             else
             {
@@ -178,10 +178,10 @@ public class ParkingController : MonoBehaviour
         upCounter++;
         if (upCounter == passengersUp.Length)
         {
-            foreach (GameObject passengers in passengersUp)
+            foreach (GameObject passenger in passengersUp)
             {
                 // Arrived boarders are reset to their parent's rotation.
-                passengers.transform.localEulerAngles = Vector3.zero;
+                passenger.transform.localEulerAngles = Vector3.zero;
             }
             if (passengersDown != null)
             {
