@@ -101,7 +101,7 @@ public class GameplayController : MonoBehaviour {
 			// stop the countdown. Example: 125.37 left shows "2:5.4", because seconds are not
 			// zero-padded.
 			string seconds = (currentTimeRemaning % 60).ToString("f1");
-			TimerText.text = minutes + ":" + seconds + string.Empty;
+			TimerText.text = minutes + ":" + seconds;
 		}
 
 	}

@@ -25,11 +25,9 @@ public class MidPoint : MonoBehaviour
     // at a distance of x from A
     public Vector3 LerpByDistance(Vector3 A, Vector3 B, float x)
     {
-        // Example: with A at the origin, B at (0,0,500) and x 250, P is (0,0,250). If A equals B
-        // the direction is zero, so A is returned.
-        Vector3 P = x * Vector3.Normalize(B - A) + A;
-
-        return P;
+        // Example: with A at the origin, B at (0,0,500) and x 250, the point is (0,0,250). If A
+        // equals B the direction is zero, so A is returned.
+        return x * Vector3.Normalize(B - A) + A;
     }
 
     void Update()

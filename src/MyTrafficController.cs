@@ -83,7 +83,7 @@ public class MyTrafficController : MonoBehaviour
     {
         foreach (Transform child in transform)
         {
-            // Drifts every child by 0.05 units per second on each local axis.
+            // Drifts every child by 0.5 units per second on each local axis.
             child.Translate(Vector3.one * 5 * 0.1f * Time.deltaTime);
         }
     }
